@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Dontdestroy : MonoBehaviour {
+    public static Transform playerTransform;
+
+    void Awake () {
+        playerTransform = null;
+
+    if (playerTransform)
+        {
+            
+            Destroy(this.gameObject);
+        }
+    else
+    {
+        
+            DontDestroyOnLoad(transform.gameObject);
+            playerTransform = this.transform;
+        }
+    }
+}

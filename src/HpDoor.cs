@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class HpDoor : MonoBehaviour {
+
+	void Start () {
+		
+	}
+
+	void Update () {
+		
+	}
+}
