@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HPAndDamageZOMBIE : MonoBehaviour
+{
+    public int Hp;
+}
