@@ -16,6 +16,7 @@ public class HPBarPosition : Photon.MonoBehaviour
         {
             if (PlayerPrefs.GetString("MyNameClan") != string.Empty)
             {
+                TextClan.text = PlayerPrefs.GetString("MyNameClan");
             }
        
         }
