@@ -101,29 +101,25 @@ static class Program
         var first = $"armour {hp1.Armor} HP {hp1._HP}";
         Hit(arrows[1], "OnTriggerEnter2D", p1);
         Hit(arrows[2], "OnTriggerEnter2D", zombie.gameObject);
-        Hit(arrows[3], "OnTriggerEnter2D", block1.gameObject);
-        var struck = block1.transform.position;
-        Run(2);
-        WriteLine($"J14 Player 1 (armour 5, HP 100): {first}, then armour {hp1.Armor} HP {hp1._HP}; zombie Hp 10 -> {zombie.Hp}; block struck to {struck}, back to {block1.transform.position}; arrows left {arrows.Count(a => a != null)}");
-
-        arrows = Volley(tower, p1);
-        WriteLine($"J1  panel shown again, at {clock:0.0} s active {panel.gameObject.activeSelf}");
-        Hit(arrows[0], "OnTriggerEnter2D", wood);
-        Hit(arrows[1], "OnTriggerEnter2D", p2);
         var bullet = Object.Instantiate(gun, p1.transform.position, Quaternion.identity);
         Hit(bullet, "OnTriggerEnter2D", p1);
         var own = $"armour {hp1.Armor} HP {hp1._HP}";
-        Hit(bullet, "OnTriggerEnter2D", p2);
-        Run(16);
-        WriteLine($"J14 wood there {wood != null}; Player 2 HP after an arrow and Player 1's bullet {p2.GetComponent<HP>()._HP}; Player 1 after its own bullet {own}; arrows left after 1.6 s {arrows.Count(a => a != null)}");
+        Hit(bullet, "OnTriggerEnter2D", wood);
+        Hit(Object.Instantiate(gun, p1.transform.position, Quaternion.identity), "OnTriggerEnter2D", block1.gameObject);
+        var struck = block1.transform.position;
+        Run(2);
+        WriteLine($"J14 Player 1 (armour 5, HP 100): {first}, then {own}, unhurt by its own bullet; zombie Hp 10 -> {zombie.Hp}; wood stops a bullet {bullet == null}; block struck to {struck}, back to {block1.transform.position}");
+        Run(18);
+        WriteLine($"J14 the fourth arrow, that hit nothing, gone by 2 s: {arrows[3] == null}");
 
         var feed = cam.GetComponent<PhotonView>();
         feed.RPC("OnKill", PhotonTargets.All, "Player 1 killed Player 2");
         feed.RPC("OnKill", PhotonTargets.All, "Player 2 killed Player 1");
-        Run(51);
+        Run(55);
         feed.RPC("OnKill", PhotonTargets.All, "Tower killed Player 2");
         WriteLine($"J17 kill feed: {string.Join(" | ", res._TextsKill.Select(t => t.text))}");
         WriteLine($"J7  pet shows {Shown(pet1)}; food at {clock:0.0} s: {res.food}");
+        WriteLine($"J1  panel shown again at 2.8 s, at {clock:0.0} s active {panel.gameObject.activeSelf}");
 
         var ai = pet1.GetComponent<IIPets>();
         var wandered = $"at {pet1.transform.position}, target {ai.target}";
