@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -21,6 +22,22 @@ public abstract class SceneTest
 
     protected static GameObject Obj(string tag) => new GameObject(tag) { tag = tag };
 
+    protected static GameObject Hidden()
+    {
+        var g = new GameObject("hidden");
+        g.SetActive(false);
+        return g;
+    }
+
+    protected static Text Label(string text)
+    {
+        var label = new GameObject("label").AddComponent<Text>();
+        label.text = text;
+        return label;
+    }
+
+    protected static T Copy<T>() where T : Component, new() => Engine.Detached("copy").AddComponent<T>();
+
     protected static Collider2D Col(GameObject g) => g.GetComponent<Collider2D>() ?? g.AddComponent<CircleCollider2D>();
 
     protected static void Send(Component to, string message, GameObject other) => to.gameObject.SendMessage(message, Col(other));
@@ -33,6 +50,14 @@ public abstract class SceneTest
         h._HP = hp;
         h.Armor = armor;
         return h;
+    }
+
+    /// <summary>The camera with the hero, handed the given player by its SaveVariables.</summary>
+    protected static ControllerHero Hero(HP player)
+    {
+        var hero = Obj("NewCam").AddComponent<ControllerHero>();
+        player.gameObject.AddComponent<SaveVariables>();
+        return hero;
     }
 
     protected static Strela Arrow(string tag, int ownerId)

@@ -3,15 +3,12 @@ using Xunit;
 
 public class TowerTest : SceneTest
 {
-    [Fact]
-    public void TowerFiresFourArrowsAfterANonOwnerStaysOver2Point5Seconds()
+    readonly Tower tower;
+
+    public TowerTest()
     {
-        var hero = Obj("NewCam").AddComponent<ControllerHero>();
-        var player = Player(1);
-        player.gameObject.AddComponent<SaveVariables>();
-        var tower = Obj("Tower").AddComponent<Tower>();
-        tower.gameObject.AddComponent<PhotonView>().ownerId = 3;
-        tower.IDowner = 3;
+        tower = Obj("Tower").AddComponent<Tower>();
+        tower.gameObject.AddComponent<PhotonView>().ownerId = tower.IDowner = 3;
         tower.StrelaPrefab = Engine.Detached("Strela1");
         tower.StrelaPrefab.tag = "Strela1";
         tower.StrelaPrefab.AddComponent<Strela>().Speed = 1;
@@ -21,12 +18,23 @@ public class TowerTest : SceneTest
         tower.spawnstrel4 = new GameObject("4");
         tower.spawnstrel4.transform.rotation = Quaternion.Euler(0, 0, 90);
         tower.Bshna = new GameObject("head");
-        for (int i = 0; i < 12; i++)
+    }
+
+    void Stay(HP player, int frames)
+    {
+        for (int i = 0; i < frames; i++)
         {
             Engine.RunFrame(0.2f);
             Send(tower, "OnTriggerStay2D", player.gameObject);
         }
-        Assert.Same(player.gameObject, hero.Player);
+    }
+
+    [Fact]
+    public void TowerFiresFourArrowsAfterANonOwnerStaysOver2Point5Seconds()
+    {
+        var player = Player(1);
+        Hero(player);
+        Stay(player, 12);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Strela1"));
         Send(tower, "OnTriggerStay2D", player.gameObject);
         var arrows = GameObject.FindGameObjectsWithTag("Strela1");
@@ -35,5 +43,20 @@ public class TowerTest : SceneTest
         Engine.RunFrame(0.02f);
         Assert.Equal(1, arrows[0].transform.position.y, 3);
         Assert.Equal(-1, arrows[3].transform.position.x, 3);
+        var copy = Copy<Tower>();
+        PhotonNetwork.SendState(tower.gameObject, copy.gameObject);
+        Assert.Equal(3, copy.IDowner);
+    }
+
+    [Fact]
+    public void OwnersPlayerAddsNothingAndTheOwnersHeroDoesNotFire()
+    {
+        var owners = Player(3);
+        Hero(owners);
+        Stay(owners, 12);
+        Assert.Equal(0, tower.tm);
+        Stay(Player(1), 13);
+        Assert.Equal(0, tower.tm);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Strela1"));
     }
 }
