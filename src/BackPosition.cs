@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// On each BlockItems block: a struck block gives way and comes back to where it stood at the start.
-/// </summary>
+/// <summary>On each BlockItems block: a struck block gives way and comes back to where it stood.</summary>
 public class BackPosition : MonoBehaviour
 {
     public Vector3 StartPosition;

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// On the NewCam object: the local hero's head, animator and player object, handed over by SaveVariables.
-/// </summary>
+/// <summary>On the NewCam object: the local hero, handed over by SaveVariables.</summary>
 public class ControllerHero : MonoBehaviour
 {
     public Transform Head;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// On the NewCam object: the player's food and the kill feed texts.
-/// </summary>
+/// <summary>On the NewCam object.</summary>
 public class ControllerResourse : MonoBehaviour
 {
     public int food;

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// On each player: health, armour, clan name and device id.
-/// </summary>
 public class HP : MonoBehaviour
 {
     public float _HP;

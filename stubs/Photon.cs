@@ -17,14 +17,11 @@ public class PhotonView : Photon.MonoBehaviour
     public int ownerId;
     public bool isMine => ownerId == PhotonNetwork.player.ID;
 
-    /// <summary>Calls the [PunRPC] method of that name on this object's components, where this client is among the targets.</summary>
-    public void RPC(string methodName, PhotonTargets target, params object[] parameters)
-    {
-        if (target == PhotonTargets.All) gameObject.Send(methodName, parameters, typeof(PunRPC));
-    }
+    /// <summary>Calls the [PunRPC] method of that name on this client's copy.</summary>
+    public void RPC(string methodName, PhotonTargets target, params object[] parameters) => gameObject.Send(methodName, parameters, typeof(PunRPC));
 }
 
-public enum PhotonTargets { All, Others }
+public enum PhotonTargets { All }
 
 [AttributeUsage(AttributeTargets.Method)]
 public class PunRPC : Attribute { }

@@ -83,7 +83,6 @@ namespace UnityEngine
         public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.scene.Where(g => g.activeSelf && g.tag == tag).ToArray();
 
-        /// <summary>Calls the method of that name on each component, with the argument where the method takes one.</summary>
         public void SendMessage(string methodName, object value = null) => Send(methodName, new[] { value });
 
         internal void Send(string methodName, object[] args, Type attribute = null)
@@ -107,7 +106,7 @@ namespace UnityEngine
         public string tag => gameObject.tag;
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
-        /// <summary>Runs a message the way Unity finds it: by name, private methods too.</summary>
+        // Messages are found by name, private ones too, and take the argument where they have a parameter.
         internal void Call(string methodName, object[] args = null, Type attribute = null)
         {
             var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -220,7 +219,6 @@ namespace UnityEngine
     public static class Random
     {
         static readonly System.Random random = new System.Random();
-        /// <summary>An int from min up to max, max left out.</summary>
         public static int Range(int min, int max) => random.Next(min, max);
     }
 
@@ -252,7 +250,6 @@ namespace UnityEngine
             ? System.IO.File.ReadAllText("/etc/machine-id").Trim() : Environment.MachineName;
     }
 
-    /// <summary>The engine's part: runs frames over the scene's objects and loads scenes.</summary>
     public static class Engine
     {
         internal static readonly List<GameObject> scene = new List<GameObject>();
