@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static System.Console;
 
-static class Program
+public static class Program
 {
     static float clock;
 
@@ -13,11 +13,10 @@ static class Program
     {
         PlayerPrefs.SetString("MyNameClan", "Wolves"); // as the clan menu saves it
         PhotonNetwork.rooms.Add("Forest");
-
         var cam = Obj("NewCam", "NewCam");
         var hero = cam.AddComponent<ControllerHero>();
         var res = cam.AddComponent<ControllerResourse>();
-        res._TextsKill = new[] { Add<Text>("Kill 1"), Add<Text>("Kill 2"), Add<Text>("Kill 3") };
+        res._TextsKill = new[] { Add<Text>("Kill"), Add<Text>("Kill"), Add<Text>("Kill") };
         cam.AddComponent<PhotonView>().ownerId = 1;
         cam.AddComponent<TextKills>();
 
@@ -25,29 +24,21 @@ static class Program
         p1.AddComponent<Dontdestroy>();
         var p2 = Player("Player 2", 2, 0, false);
         var p1Copy = Player("Player 1 on client 2", 1, 0, true);
-        var bar1 = Bar(p1, false);
-        var bar2 = Bar(p2, false);
-        var bar1Copy = Bar(p1, true);
+        var (bar1, bar2, bar1Copy) = (Bar(p1, false), Bar(p2, false), Bar(p1, true));
         p1.GetComponent<SyncPlayerRestart>().HpBar = bar1.gameObject;
-        var pet1 = Pet("Pet 1", 1, res, false);
-        var pet2 = Pet("Pet 2", 2, null, false);
-        var pet1Copy = Pet("Pet 1 on client 2", 1, null, true);
+        var (pet1, pet2, pet1Copy) = (Pet(1, res, false), Pet(2, null, false), Pet(1, null, true));
 
-        var tower = Add<Tower>("Tower", "Tower");
-        tower.gameObject.AddComponent<PhotonView>().ownerId = tower.IDowner = 3;
-        tower.StrelaPrefab = Prefab("Strela1", 3);
-        (tower.spawnstrel1, tower.spawnstrel2, tower.spawnstrel3, tower.spawnstrel4) = (Spawn(0), Spawn(90), Spawn(180), Spawn(270));
-        tower.Bshna = Obj("Tower head");
-        var towerCopy = Engine.Detached("Tower on client 2").AddComponent<Tower>();
+        var tower = Tower(3);
+        var towerCopy = Engine.Detached("Tower").AddComponent<Tower>();
         var gun = Prefab("bullet1", 1);
 
-        var zombie = Body("Zombie", "Zombie").AddComponent<HPAndDamageZOMBIE>();
+        var zombie = Body("Zombie").AddComponent<HPAndDamageZOMBIE>();
         zombie.Hp = 10;
-        var block1 = Body("Block 1", "BlockItems").AddComponent<BackPosition>();
+        var block1 = Body("BlockItems").AddComponent<BackPosition>();
         block1.transform.position = new Vector3(4, 0, 0);
-        var block2 = Body("Block 2", "BlockItems");
+        var block2 = Body("BlockItems");
         block2.transform.position = new Vector3(4, 3, 0);
-        var wood = Body("Wood", "Wood");
+        var wood = Body("Wood");
 
         var panel = Add<DisablePanel>("Panel");
         var title = Add<Text>("Title");
@@ -58,11 +49,10 @@ static class Program
         (languageSprite.SprireENG, languageSprite.SpriteRUS) = (new Sprite { name = "flag ENG" }, new Sprite { name = "flag RUS" });
         var upright = Add<RotateWorldZero>("Name tag");
         upright.transform.rotation = Quaternion.Euler(0, 0, 45);
-        var spot = Add<StayNoneTrigger>("Placement spot");
-        var fence = Body("Fence", "Untagged").AddComponent<Zabor>();
+        var spot = Add<StayNoneTrigger>("Spot");
+        var fence = Body("Fence").AddComponent<Zabor>();
         fence.transform.position = block1.transform.position;
-        fence.MyParentBlock = block1.gameObject;
-        fence.EnableBlock = Obj("Fence piece");
+        (fence.MyParentBlock, fence.EnableBlock) = (block1.gameObject, Obj("Fence piece"));
         fence.EnableBlock.SetActive(false);
         var door = Add<Door>("Door");
         door.gameObject.AddComponent<PhotonView>().ownerId = 2;
@@ -70,47 +60,45 @@ static class Program
 
         Run(1);
         WriteLine($"J2  playerTransform: {Dontdestroy.playerTransform.gameObject.name}");
-        WriteLine($"J12 hero after both players: {hero.Player.name}, {hero.Head.gameObject.name}, animator of {hero._Animator.gameObject.name}");
-        WriteLine($"J6  {Application.systemLanguage}: \"{title.text}\", {flag.sprite.name}");
+        WriteLine($"J12 hero: {hero.Player.name}, {hero.Head.gameObject.name}, animator of {hero._Animator.gameObject.name}");
+        WriteLine($"J6  {Application.systemLanguage}: {title.text}, {flag.sprite.name}");
         WriteLine($"J11 name tag at z 45, a frame later z {upright.transform.eulerAngles.z}");
-
         var free = new[] { block1.gameObject, p2, p2, wood }.Select((g, i) =>
         {
-            Hit(spot, i == 1 ? "OnTriggerExit2D" : "OnTriggerStay2D", g);
-            return spot.GoStay;
+            Hit(spot.gameObject, i == 1 ? "OnTriggerExit2D" : "OnTriggerStay2D", g);
+            return $"{(i == 1 ? "exit" : g.tag)} {spot.GoStay}";
         }).ToList();
         spot.enabled = false;
         spot.enabled = true;
-        WriteLine($"J13 spot free: block {free[0]}, exit {free[1]}, player {free[2]}, wood {free[3]}, enabled {spot.GoStay}");
+        WriteLine($"J13 spot free: {string.Join(", ", free)}, enabled {spot.GoStay}");
 
-        Hit(fence, "OnTriggerStay2D", block1.gameObject);
+        Hit(fence.gameObject, "OnTriggerStay2D", block1.gameObject);
         var onParent = fence.EnableBlock.activeSelf;
-        Hit(fence, "OnTriggerStay2D", block2);
+        Hit(fence.gameObject, "OnTriggerStay2D", block2);
         Run(1);
-        WriteLine($"J19 fence piece: own block {onParent}, Block 2 {fence.EnableBlock.activeSelf}; faces {fence.transform.forward}; script gone {fence == null}, collider gone {fence.GetComponent<CircleCollider2D>() == null}");
+        WriteLine($"J19 fence piece on: own block {onParent}, other {fence.EnableBlock.activeSelf}; faces {fence.transform.forward}; fence, collider gone {fence == null}, {fence.GetComponent<Collider2D>() == null}");
 
         var inRange = clock;
         var arrows = Volley(tower, p1);
-        WriteLine($"J18 tower head at z {tower.Bshna.transform.eulerAngles.z}; {arrows.Length} arrows after {clock - inRange:0.0} s in range");
+        WriteLine($"J18 tower head at z {tower.Bshna.transform.eulerAngles.z}; {arrows.Length} arrows after {clock - inRange:0.0} s");
         WriteLine($"J1  panel at {clock:0.0} s: active {panel.gameObject.activeSelf}, timer {panel.tm}");
         panel.gameObject.SetActive(true);
         Run(2);
         WriteLine($"J14 arrows at {string.Join(" ", arrows.Select(a => a.transform.position))}");
         var hp1 = p1.GetComponent<HP>();
-        Hit(arrows[0], "OnTriggerEnter2D", p1);
-        var first = $"armour {hp1.Armor} HP {hp1._HP}";
-        Hit(arrows[1], "OnTriggerEnter2D", p1);
-        Hit(arrows[2], "OnTriggerEnter2D", zombie.gameObject);
-        var bullet = Object.Instantiate(gun, p1.transform.position, Quaternion.identity);
-        Hit(bullet, "OnTriggerEnter2D", p1);
-        var own = $"armour {hp1.Armor} HP {hp1._HP}";
+        var bullet = Object.Instantiate(gun, default, Quaternion.identity);
+        var hits = new[] { p1, p1, zombie.gameObject, p1 }.Select((g, i) =>
+        {
+            Hit(i < 3 ? arrows[i] : bullet, "OnTriggerEnter2D", g);
+            return $"{hp1.Armor}/{hp1._HP}";
+        }).ToList();
         Hit(bullet, "OnTriggerEnter2D", wood);
-        Hit(Object.Instantiate(gun, p1.transform.position, Quaternion.identity), "OnTriggerEnter2D", block1.gameObject);
+        Hit(Object.Instantiate(gun, default, Quaternion.identity), "OnTriggerEnter2D", block1.gameObject);
         var struck = block1.transform.position;
         Run(2);
-        WriteLine($"J14 Player 1 (armour 5, HP 100): {first}, then {own}, unhurt by its own bullet; zombie Hp 10 -> {zombie.Hp}; wood stops a bullet {bullet == null}; block struck to {struck}, back to {block1.transform.position}");
+        WriteLine($"J14 Player 1 armour/HP 5/100, after two arrows {hits[0]}, {hits[1]}, its own bullet {hits[3]}; zombie Hp 10 -> {zombie.Hp}; wood stops a bullet {bullet == null}; block struck to {struck}, back {block1.transform.position}");
         Run(18);
-        WriteLine($"J14 the fourth arrow, that hit nothing, gone by 2 s: {arrows[3] == null}");
+        WriteLine($"J14 arrow that hit nothing gone by 2 s: {arrows[3] == null}");
 
         var feed = cam.GetComponent<PhotonView>();
         feed.RPC("OnKill", PhotonTargets.All, "Player 1 killed Player 2");
@@ -119,7 +107,7 @@ static class Program
         feed.RPC("OnKill", PhotonTargets.All, "Tower killed Player 2");
         WriteLine($"J17 kill feed: {string.Join(" | ", res._TextsKill.Select(t => t.text))}");
         WriteLine($"J7  pet shows {Shown(pet1)}; food at {clock:0.0} s: {res.food}");
-        WriteLine($"J1  panel shown again at 2.8 s, at {clock:0.0} s active {panel.gameObject.activeSelf}");
+        WriteLine($"J1  panel shown again at 2.8 s; at {clock:0.0} s active {panel.gameObject.activeSelf}");
 
         var ai = pet1.GetComponent<IIPets>();
         var wandered = $"at {pet1.transform.position}, target {ai.target}";
@@ -129,23 +117,22 @@ static class Program
         p1.GetComponent<CircleCollider2D>().enabled = false;
         foreach (var (owner, copy) in new[] { (bar1.gameObject, bar1Copy.gameObject), (pet1, pet1Copy), (p1, p1Copy), (tower.gameObject, towerCopy.gameObject) })
             PhotonNetwork.SendState(owner, copy);
-        WriteLine($"J4  clan on HP bars: Player 1 \"{bar1.TextClan.text}\", Player 2 \"{bar2.TextClan.text}\", Player 1 on client 2 \"{bar1Copy.TextClan.text}\"");
+        WriteLine($"J4  clan on bars: Player 1 \"{bar1.TextClan.text}\", Player 2 \"{bar2.TextClan.text}\", Player 1's on client 2 \"{bar1Copy.TextClan.text}\"");
         WriteLine($"J7  Pet 1 on client 2 shows {Shown(pet1Copy)}");
         WriteLine($"J9  Pet 1 owner on client 2: {pet1Copy.GetComponent<PetsSinhoFasa>().OwnerID}");
         var hpCopy = p1Copy.GetComponent<HP>();
-        WriteLine($"J15 Player 1 on client 2: HP {hpCopy._HP}, armour {hpCopy.Armor}, clan {hpCopy.ClanName}, device {hpCopy.DeviceId}");
-        WriteLine($"J16 Player 1 on client 2 (no HP bar): active {p1Copy.activeSelf}, collider {p1Copy.GetComponent<CircleCollider2D>().enabled}");
+        WriteLine($"J15 Player 1 on client 2: {hpCopy._HP}, {hpCopy.Armor}, {hpCopy.ClanName}, {hpCopy.DeviceId}");
+        WriteLine($"J16 Player 1 on client 2 (no bar): active {p1Copy.activeSelf}, collider {p1Copy.GetComponent<Collider2D>().enabled}");
         WriteLine($"J18 tower owner on client 2: {towerCopy.IDowner}");
 
-        var info = Add<PanelInfoPlayer>("Player entry");
+        var info = Add<PanelInfoPlayer>("Entry");
         (info.TextName, info.Number) = (Add<Text>("Name"), Add<Text>("Number"));
         info.OnTextName("Player 2", 2);
         WriteLine($"J8  player entry: {info.TextName.text} #{info.Number.text}");
-
         var rooms = new[] { "Desert", "Forest" }.Select(name =>
         {
-            var button = Add<RoomInfoButton>("Room button");
-            button.TextName = Add<Text>("Room name");
+            var button = Add<RoomInfoButton>("Button");
+            button.TextName = Add<Text>("Label");
             button.TextName.text = name;
             button.OnConnect();
             return $"{name} -> {PhotonNetwork.room ?? "none"}";
@@ -156,9 +143,8 @@ static class Program
         door.photonView.RPC("OnRPCNameClan", PhotonTargets.All, "Wolves", 5);
         var fromOther = door.ClanName;
         door.photonView.RPC("OnRPCNameClan", PhotonTargets.All, "Wolves", 2);
-        WriteLine($"J3  door clan: from owner 5 \"{fromOther}\", from owner 2 \"{door.ClanName}\"");
+        WriteLine($"J3  door clan sent by owner 5: {fromOther}, by owner 2: {door.ClanName}");
         door.photonView.RPC("networkDestroy", PhotonTargets.All);
-
         p1.transform.position = new Vector3(2, 1, 0);
         Object.Destroy(p2);
         Run(2);
@@ -168,11 +154,11 @@ static class Program
         WriteLine($"J2  after a scene load: Player 1 there {p1 != null}, camera there {cam != null}");
     }
 
-    static GameObject Obj(string name, string tag = "Untagged") => new GameObject(name) { tag = tag };
+    public static GameObject Obj(string name, string tag = "Untagged") => new GameObject(name) { tag = tag };
 
-    static T Add<T>(string name, string tag = "Untagged") where T : Component, new() => Obj(name, tag).AddComponent<T>();
+    public static T Add<T>(string tag = "Untagged") where T : Component, new() => Obj(tag, tag).AddComponent<T>();
 
-    static GameObject Body(string name, string tag) => Add<CircleCollider2D>(name, tag).gameObject;
+    public static GameObject Body(string tag) => Add<CircleCollider2D>(tag).gameObject;
 
     static GameObject Make(string name, bool detached) => detached ? Engine.Detached(name) : Obj(name);
 
@@ -181,9 +167,7 @@ static class Program
         for (int i = 0; i < frames; i++, clock += 0.1f) Engine.RunFrame(0.1f);
     }
 
-    static void Hit(Component who, string message, GameObject other) => Hit(who.gameObject, message, other);
-
-    static void Hit(GameObject who, string message, GameObject other) => who.SendMessage(message, other.GetComponent<Collider2D>());
+    public static void Hit(GameObject who, string message, GameObject other) => who.SendMessage(message, other.GetComponent<Collider2D>());
 
     static GameObject Player(string name, int ownerId, int armor, bool detached)
     {
@@ -194,33 +178,30 @@ static class Program
         (hp._HP, hp.Armor, hp.ClanName) = (100, armor, "Wolves");
         g.AddComponent<SyncHP>()._HP = hp;
         g.AddComponent<SyncPlayerRestart>().Player = g;
-        g.AddComponent<CircleCollider2D>();
         var save = g.AddComponent<SaveVariables>();
-        save.Head = Make(name + " head", detached).transform;
-        save._Animator = g.AddComponent<Animator>();
+        (save.Head, save._Animator) = (Make(name + " head", detached).transform, g.AddComponent<Animator>());
+        g.AddComponent<CircleCollider2D>();
         return g;
     }
 
-    static HPBarPosition Bar(GameObject player, bool detached)
+    public static HPBarPosition Bar(GameObject player, bool detached)
     {
         var g = Make("HP bar", detached);
         g.AddComponent<PhotonView>().ownerId = player.GetComponent<PhotonView>().ownerId;
         var bar = g.AddComponent<HPBarPosition>();
-        bar.ObjectPositions = player.transform;
-        bar.TextClan = g.AddComponent<Text>();
+        (bar.ObjectPositions, bar.TextClan) = (player.transform, g.AddComponent<Text>());
         return bar;
     }
 
-    static GameObject Pet(string name, int ownerId, ControllerResourse res, bool detached)
+    public static GameObject Pet(int ownerId, ControllerResourse res, bool detached)
     {
-        var g = Make(name, detached);
+        var g = Make("Pet " + ownerId, detached);
         g.AddComponent<PetsSinhoFasa>().OwnerID = ownerId;
         if (!detached) g.AddComponent<IIPets>();
         var pets = g.AddComponent<PETS>();
-        pets._ControllerResourse = res;
         var models = new[] { "cat", "dog", "fox" }.Select(m => Make(m, detached)).ToArray();
         foreach (var m in models) m.SetActive(false);
-        (pets.Pet1, pets.Pet2, pets.Pet3) = (models[0], models[1], models[2]);
+        (pets._ControllerResourse, pets.Pet1, pets.Pet2, pets.Pet3) = (res, models[0], models[1], models[2]);
         return g;
     }
 
@@ -236,8 +217,17 @@ static class Program
         g.tag = tag;
         var arrow = g.AddComponent<Strela>();
         (arrow.Speed, arrow.IDowner) = (0.5f, ownerId);
-        g.AddComponent<CircleCollider2D>();
         return g;
+    }
+
+    public static Tower Tower(int ownerId)
+    {
+        var tower = Add<Tower>("Tower");
+        tower.gameObject.AddComponent<PhotonView>().ownerId = tower.IDowner = ownerId;
+        tower.StrelaPrefab = Prefab("Strela1", ownerId);
+        (tower.spawnstrel1, tower.spawnstrel2, tower.spawnstrel3, tower.spawnstrel4) = (Spawn(0), Spawn(90), Spawn(180), Spawn(270));
+        tower.Bshna = Obj("Tower head");
+        return tower;
     }
 
     static GameObject Spawn(float angle)
@@ -253,7 +243,7 @@ static class Program
         while (GameObject.FindGameObjectsWithTag("Strela1").Length == 0)
         {
             Run(1);
-            Hit(tower, "OnTriggerStay2D", player);
+            Hit(tower.gameObject, "OnTriggerStay2D", player);
         }
         return GameObject.FindGameObjectsWithTag("Strela1");
     }

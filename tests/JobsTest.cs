@@ -3,13 +3,14 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Program;
 
 public class JobsTest : SceneTest
 {
     [Fact]
     public void PanelHidesItselfAfter2Point5SecondsEachTimeItShows()
     {
-        var panel = Obj("Panel").AddComponent<DisablePanel>();
+        var panel = Add<DisablePanel>();
         for (int shown = 0; shown < 2; shown++)
         {
             panel.gameObject.SetActive(true);
@@ -23,7 +24,7 @@ public class JobsTest : SceneTest
     [Fact]
     public void PlayerIsKeptAcrossSceneLoads()
     {
-        var keeper = Obj("PlayerGame").AddComponent<Dontdestroy>();
+        var keeper = Add<Dontdestroy>("PlayerGame");
         Assert.Same(keeper.transform, Dontdestroy.playerTransform);
         Engine.LoadScene();
         Assert.True(keeper != null);
@@ -34,7 +35,7 @@ public class JobsTest : SceneTest
     [Fact]
     public void DoorTakesItsOwnersClanNameAndIsRemovedByRpc()
     {
-        var door = Obj("Door").AddComponent<Door>();
+        var door = Add<Door>();
         door.gameObject.AddComponent<PhotonView>().ownerId = 2;
         door.photonView.RPC("OnRPCNameClan", PhotonTargets.All, "Wolves", 5);
         Assert.Null(door.ClanName);
@@ -46,27 +47,16 @@ public class JobsTest : SceneTest
         Assert.True(door == null);
     }
 
-    HPBarPosition Bar(HP player)
-    {
-        var bar = Obj("HpBar").AddComponent<HPBarPosition>();
-        bar.gameObject.AddComponent<PhotonView>().ownerId = 1;
-        bar.TextClan = bar.gameObject.AddComponent<Text>();
-        bar.ObjectPositions = player.transform;
-        return bar;
-    }
-
     [Fact]
     public void HpBarFollowsItsPlayerAndShowsTheSavedClanToAll()
     {
         PlayerPrefs.SetString("MyNameClan", "Wolves");
         var player = Player(1);
-        var bar = Bar(player);
+        var (bar, copy) = (Bar(player.gameObject, false), Bar(player.gameObject, true));
         player.transform.position = new Vector3(1, 2, 0);
         Run(0.1f);
         Assert.Equal(2, bar.transform.position.y);
         Assert.Equal("Wolves", bar.TextClan.text);
-        var copy = Copy<HPBarPosition>();
-        copy.TextClan = copy.gameObject.AddComponent<Text>();
         PhotonNetwork.SendState(bar.gameObject, copy.gameObject);
         Assert.Equal("Wolves", copy.TextClan.text);
     }
@@ -75,25 +65,17 @@ public class JobsTest : SceneTest
     public void HpBarRemovesItselfOnceItsPlayerIsGone()
     {
         var player = Player(1);
-        var bar = Bar(player);
-        Run(0.1f);
+        var bar = Bar(player.gameObject, false);
         UnityEngine.Object.Destroy(player.gameObject);
         Run(0.2f);
         Assert.True(bar == null);
-    }
-
-    IIPets Pet(int ownerId)
-    {
-        var pet = Obj("Pet");
-        pet.AddComponent<PetsSinhoFasa>().OwnerID = ownerId;
-        return pet.AddComponent<IIPets>();
     }
 
     [Fact]
     public void HerosPetMovesForwardAndPicksANewTargetEveryFewSeconds()
     {
         Hero(Player(1));
-        var ai = Pet(1);
+        var ai = Pet(1, null, false).GetComponent<IIPets>();
         Run(4.5f, 0.25f);
         var (from, forward) = (ai.transform.position, ai.transform.forward);
         Run(0.25f, 0.25f);
@@ -109,8 +91,8 @@ public class JobsTest : SceneTest
     public void OthersPetLosesItsAiAndACollisionPicksANewTarget()
     {
         Hero(Player(1));
-        var others = Pet(2);
-        var ai = Pet(1);
+        var others = Pet(2, null, false).GetComponent<IIPets>();
+        var ai = Pet(1, null, false).GetComponent<IIPets>();
         Run(1);
         Assert.True(others == null);
         ai.target = new Vector3(100, 100, 0);
@@ -123,36 +105,24 @@ public class JobsTest : SceneTest
     [Fact]
     public void LabelsFollowTheSystemLanguage()
     {
-        var before = Environment.GetEnvironmentVariable("LC_ALL");
         foreach (var (locale, expected) in new[] { ("ru_RU.UTF-8", "RUS"), ("de_DE.UTF-8", "ENG") })
         {
             Environment.SetEnvironmentVariable("LC_ALL", locale);
-            var text = Obj("Label").AddComponent<Text>();
+            var (text, image) = (Add<Text>(), Add<Image>());
             var language = text.gameObject.AddComponent<LanguageText>();
-            (language.TextENG, language.TextRUS) = ("ENG", "RUS");
-            var image = Obj("Flag").AddComponent<Image>();
             var sprite = image.gameObject.AddComponent<LanguageSprite>();
-            (sprite.SprireENG, sprite.SpriteRUS) = (new Sprite { name = "ENG" }, new Sprite { name = "RUS" });
+            (language.TextENG, language.TextRUS, sprite.SprireENG, sprite.SpriteRUS) = ("ENG", "RUS", new Sprite { name = "ENG" }, new Sprite { name = "RUS" });
             Run(0.1f);
             Assert.Equal((expected, expected), (text.text, image.sprite.name));
         }
-        Environment.SetEnvironmentVariable("LC_ALL", before);
-    }
-
-    PETS Pets(ControllerResourse resources, bool detached)
-    {
-        var pets = detached ? Copy<PETS>() : Obj("Pet").AddComponent<PETS>();
-        pets._ControllerResourse = resources;
-        (pets.Pet1, pets.Pet2, pets.Pet3) = (Hidden(), Hidden(), Hidden());
-        return pets;
     }
 
     [Fact]
     public void PetShowsOneModelBringsFoodEveryTenSecondsAndSyncsTheModel()
     {
-        var resources = Obj("NewCam").AddComponent<ControllerResourse>();
-        var pets = Pets(resources, false);
-        var all = Enumerable.Range(0, 30).Select(i => Pets(null, false)).Append(pets).ToArray();
+        var resources = Add<ControllerResourse>("NewCam");
+        var pets = Pet(0, resources, false).GetComponent<PETS>();
+        var all = Enumerable.Range(0, 30).Select(i => Pet(0, null, false).GetComponent<PETS>()).Append(pets).ToArray();
         Run(9.5f, 0.5f);
         var models = all.Select(p => new[] { p.Pet1, p.Pet2, p.Pet3 }).ToArray();
         Assert.All(models, m => Assert.Single(m, g => g.activeSelf));
@@ -160,7 +130,7 @@ public class JobsTest : SceneTest
         Assert.Equal(0, resources.food);
         Run(0.5f, 0.5f);
         Assert.Equal(2, resources.food);
-        var copy = Pets(null, true);
+        var copy = Pet(0, null, true).GetComponent<PETS>();
         var pairs = new[] { (pets.Pet1, copy.Pet1), (pets.Pet2, copy.Pet2), (pets.Pet3, copy.Pet3) };
         foreach (var (own, other) in pairs) other.SetActive(!own.activeSelf);
         PhotonNetwork.SendState(pets.gameObject, copy.gameObject);
@@ -170,7 +140,7 @@ public class JobsTest : SceneTest
     [Fact]
     public void PlayerEntryShowsNameAndNumber()
     {
-        var entry = Obj("Entry").AddComponent<PanelInfoPlayer>();
+        var entry = Add<PanelInfoPlayer>();
         (entry.TextName, entry.Number) = (Label(""), Label(""));
         entry.OnTextName("Ivan", 7);
         Assert.Equal(("Ivan", "7"), (entry.TextName.text, entry.Number.text));
@@ -179,9 +149,8 @@ public class JobsTest : SceneTest
     [Fact]
     public void PetOwnerIsSyncedFromTheOwner()
     {
-        var pet = Obj("Pet").AddComponent<PetsSinhoFasa>();
+        var (pet, copy) = (Add<PetsSinhoFasa>(), Copy<PetsSinhoFasa>());
         pet.OwnerID = 4;
-        var copy = Copy<PetsSinhoFasa>();
         PhotonNetwork.SendState(pet.gameObject, copy.gameObject);
         Assert.Equal(4, copy.OwnerID);
     }
@@ -193,7 +162,7 @@ public class JobsTest : SceneTest
     {
         PhotonNetwork.rooms.Add("Forest");
         PhotonNetwork.room = null;
-        var button = Obj("Button").AddComponent<RoomInfoButton>();
+        var button = Add<RoomInfoButton>();
         button.TextName = Label(label);
         button.OnConnect();
         Assert.Equal(joined, PhotonNetwork.room);
@@ -202,7 +171,7 @@ public class JobsTest : SceneTest
     [Fact]
     public void StaysUpright()
     {
-        var tag = Obj("Tag").AddComponent<RotateWorldZero>();
+        var tag = Add<RotateWorldZero>();
         tag.transform.rotation = Quaternion.Euler(0, 0, 45);
         Run(0.1f);
         Assert.Equal(0, tag.transform.eulerAngles.z);
@@ -211,7 +180,7 @@ public class JobsTest : SceneTest
     [Fact]
     public void FirstPlayerHandsItselfToTheCameraAndKeepsIt()
     {
-        var hero = Obj("NewCam").AddComponent<ControllerHero>();
+        var hero = Add<ControllerHero>("NewCam");
         var players = new[] { Player(1), Player(2) }.Select(p =>
         {
             var save = p.gameObject.AddComponent<SaveVariables>();
@@ -225,18 +194,18 @@ public class JobsTest : SceneTest
     [Fact]
     public void SpotIsNotFreeWhileABlockerOverlaps()
     {
-        var spot = Obj("Spot").AddComponent<StayNoneTrigger>();
-        Send(spot, "OnTriggerStay2D", Obj("Wood"));
+        var spot = Add<StayNoneTrigger>();
+        Send(spot, "OnTriggerStay2D", Body("Wood"));
         Assert.False(spot.GoStay);
     }
 
     [Fact]
     public void SpotIsFreeAgainOnExitAndEnableAndOtherTagsDoNotBlock()
     {
-        var spot = Obj("Spot").AddComponent<StayNoneTrigger>();
-        Send(spot, "OnTriggerStay2D", Obj("PlayerGame"));
+        var spot = Add<StayNoneTrigger>();
+        Send(spot, "OnTriggerStay2D", Body("PlayerGame"));
         Assert.True(spot.GoStay);
-        var tower = Obj("Tower");
+        var tower = Body("Tower");
         Send(spot, "OnTriggerStay2D", tower);
         Send(spot, "OnTriggerExit2D", tower);
         Assert.True(spot.GoStay);
@@ -271,9 +240,8 @@ public class JobsTest : SceneTest
     [Fact]
     public void RestartFlagsAreSynced()
     {
-        var owner = Restart(Obj("PlayerGame"), Hidden());
+        var (owner, copy) = (Restart(Obj("PlayerGame"), Hidden()), Restart(Engine.Detached("copy"), new GameObject("bar")));
         owner.GetComponent<CircleCollider2D>().enabled = false;
-        var copy = Restart(Engine.Detached("copy"), new GameObject("bar"));
         copy.Player.SetActive(false);
         PhotonNetwork.SendState(owner.gameObject, copy.gameObject);
         Assert.Equal((true, false, false), (copy.Player.activeSelf, copy.GetComponent<CircleCollider2D>().enabled, copy.HpBar.activeSelf));
@@ -282,17 +250,16 @@ public class JobsTest : SceneTest
     [Fact]
     public void ReaderWithNoHpBarStillTakesTheFirstTwoFlags()
     {
-        var owner = Restart(Obj("PlayerGame"), Hidden());
+        var (owner, copy) = (Restart(Obj("PlayerGame"), Hidden()), Restart(Engine.Detached("copy"), null));
         owner.GetComponent<CircleCollider2D>().enabled = false;
-        var copy = Restart(Engine.Detached("copy"), null);
         PhotonNetwork.SendState(owner.gameObject, copy.gameObject);
         Assert.False(copy.GetComponent<CircleCollider2D>().enabled);
     }
 
     TextKills Feed(params string[] texts)
     {
-        Obj("NewCam").AddComponent<ControllerResourse>()._TextsKill = texts.Select(Label).ToArray();
-        var feed = Obj("Feed").AddComponent<TextKills>();
+        Add<ControllerResourse>("NewCam")._TextsKill = texts.Select(Label).ToArray();
+        var feed = Add<TextKills>();
         feed.gameObject.AddComponent<PhotonView>();
         Run(0.1f);
         return feed;
@@ -321,12 +288,11 @@ public class JobsTest : SceneTest
     [Fact]
     public void FenceJoinsABlockThatIsNotItsParent()
     {
-        var fence = Obj("Fence").AddComponent<Zabor>();
-        Col(fence.gameObject);
-        (fence.MyParentBlock, fence.EnableBlock) = (Obj("BlockItems"), Hidden());
+        var fence = Body("Fence").AddComponent<Zabor>();
+        (fence.MyParentBlock, fence.EnableBlock) = (Body("BlockItems"), Hidden());
         Send(fence, "OnTriggerStay2D", fence.MyParentBlock);
         Assert.False(fence.EnableBlock.activeSelf);
-        var block = Obj("BlockItems");
+        var block = Body("BlockItems");
         block.transform.position = new Vector3(0, 3, 0);
         Send(fence, "OnTriggerStay2D", block);
         Run(0.1f);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Program;
 
 public class StrelaTest : SceneTest
 {
@@ -43,12 +44,12 @@ public class StrelaTest : SceneTest
         foreach (var tag in new[] { "Wood", "Stone", "Food" })
         {
             var arrow = Arrow("Strela1", 3);
-            Send(arrow, "OnTriggerEnter2D", Obj(tag));
+            Send(arrow, "OnTriggerEnter2D", Body(tag));
             Run(0.1f);
             Assert.True(arrow == null, tag);
         }
-        var block = Obj("BlockItems").AddComponent<BackPosition>();
-        var zombie = Obj("Zombie").AddComponent<HPAndDamageZOMBIE>();
+        var block = Body("BlockItems").AddComponent<BackPosition>();
+        var zombie = Body("Zombie").AddComponent<HPAndDamageZOMBIE>();
         zombie.Hp = 10;
         Run(0.1f);
         Send(Arrow("Strela1", 3), "OnTriggerEnter2D", block.gameObject);

@@ -5,20 +5,7 @@ public class TowerTest : SceneTest
 {
     readonly Tower tower;
 
-    public TowerTest()
-    {
-        tower = Obj("Tower").AddComponent<Tower>();
-        tower.gameObject.AddComponent<PhotonView>().ownerId = tower.IDowner = 3;
-        tower.StrelaPrefab = Engine.Detached("Strela1");
-        tower.StrelaPrefab.tag = "Strela1";
-        tower.StrelaPrefab.AddComponent<Strela>().Speed = 1;
-        tower.spawnstrel1 = new GameObject("1");
-        tower.spawnstrel2 = new GameObject("2");
-        tower.spawnstrel3 = new GameObject("3");
-        tower.spawnstrel4 = new GameObject("4");
-        tower.spawnstrel4.transform.rotation = Quaternion.Euler(0, 0, 90);
-        tower.Bshna = new GameObject("head");
-    }
+    public TowerTest() => tower = Program.Tower(3);
 
     void Stay(HP player, int frames)
     {
@@ -41,8 +28,8 @@ public class TowerTest : SceneTest
         Assert.Equal(4, arrows.Length);
         Assert.Equal(360 - 2 * 12, tower.Bshna.transform.eulerAngles.z, 2);
         Engine.RunFrame(0.02f);
-        Assert.Equal(1, arrows[0].transform.position.y, 3);
-        Assert.Equal(-1, arrows[3].transform.position.x, 3);
+        Assert.Equal(0.5, arrows[0].transform.position.y, 3);
+        Assert.Equal(0.5, arrows[3].transform.position.x, 3);
         var copy = Copy<Tower>();
         PhotonNetwork.SendState(tower.gameObject, copy.gameObject);
         Assert.Equal(3, copy.IDowner);
