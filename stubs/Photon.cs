@@ -59,8 +59,9 @@ public static class PhotonNetwork
     public static void SendState(GameObject owner, GameObject copy)
     {
         var stream = new PhotonStream { isWriting = true };
-        owner.Send("OnPhotonSerializeView", new object[] { stream, new PhotonMessageInfo() });
+        var args = new object[] { stream, new PhotonMessageInfo() };
+        owner.Send("OnPhotonSerializeView", args);
         stream.isWriting = false;
-        copy.Send("OnPhotonSerializeView", new object[] { stream, new PhotonMessageInfo() });
+        copy.Send("OnPhotonSerializeView", args);
     }
 }
