@@ -4,8 +4,6 @@ public class Dontdestroy : MonoBehaviour {
     public static Transform playerTransform;
 
     void Awake () {
-        playerTransform = null;
-
     if (playerTransform)
         {
             

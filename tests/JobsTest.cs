@@ -27,7 +27,9 @@ public class JobsTest : SceneTest
         var keeper = Add<Dontdestroy>("PlayerGame");
         Assert.Same(keeper.transform, Dontdestroy.playerTransform);
         Engine.LoadScene();
-        Assert.True(keeper != null);
+        var again = Add<Dontdestroy>("PlayerGame");
+        Run(0.1f);
+        Assert.True(keeper != null && again == null);
         UnityEngine.Object.Destroy(keeper.gameObject);
         Run(0.1f);
     }
@@ -293,11 +295,11 @@ public class JobsTest : SceneTest
         Send(fence, "OnTriggerStay2D", fence.MyParentBlock);
         Assert.False(fence.EnableBlock.activeSelf);
         var block = Body("BlockItems");
-        block.transform.position = new Vector3(0, 3, 0);
+        block.transform.position = new Vector3(3, 0, 0);
         Send(fence, "OnTriggerStay2D", block);
         Run(0.1f);
         Assert.True(fence.EnableBlock.activeSelf);
-        Assert.Equal(1, fence.transform.forward.y, 3);
+        Assert.Equal(1, fence.transform.up.x, 3);
         Assert.True(fence == null && fence.gameObject.GetComponent<Collider2D>() == null);
     }
 }
