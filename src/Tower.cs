@@ -36,9 +36,9 @@ public class Tower : Photon.MonoBehaviour
             // restarts from zero.
             if (tm > 2.5f)
             {
-                // A client sends the shot only when its own hero does not belong to the tower's
-                // owner.
-                if (GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>().Player.GetComponent<PhotonView>().ownerId != gameObject.GetComponent<Tower>().IDowner)
+                // Only the client of the hero in range sends the shot, and only when its own hero
+                // does not belong to the tower's owner.
+                if (other2D.gameObject.GetComponent<PhotonView>().isMine && GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>().Player.GetComponent<PhotonView>().ownerId != gameObject.GetComponent<Tower>().IDowner)
                 {
                     photonView.RPC("OnSpawnStrel", PhotonTargets.All, GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>().Player.GetComponent<PhotonView>().ownerId);
                     

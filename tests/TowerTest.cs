@@ -17,16 +17,18 @@ public class TowerTest : SceneTest
     }
 
     [Fact]
-    public void TowerFiresFourArrowsAfterANonOwnerStaysOver2Point5Seconds()
+    public void TowerFiresFourArrowsOnceAfterANonOwnerStaysOver2Point5Seconds()
     {
         var player = Player(1);
         Hero(player);
+        Stay(Player(2), 13);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Strela1"));
         Stay(player, 12);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Strela1"));
         Send(tower, "OnTriggerStay2D", player.gameObject);
         var arrows = GameObject.FindGameObjectsWithTag("Strela1");
         Assert.Equal(4, arrows.Length);
-        Assert.Equal(360 - 2 * 12, tower.Bshna.transform.eulerAngles.z, 2);
+        Assert.Equal(360 - 2 * 25, tower.Bshna.transform.eulerAngles.z, 2);
         Engine.RunFrame(0.02f);
         Assert.Equal(0.5, arrows[0].transform.position.y, 3);
         Assert.Equal(0.5, arrows[3].transform.position.x, 3);
