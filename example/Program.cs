@@ -76,7 +76,7 @@ public static class Program
         var onParent = fence.EnableBlock.activeSelf;
         Hit(fence.gameObject, "OnTriggerStay2D", block2);
         Run(1);
-        WriteLine($"J19 fence piece on: own block {onParent}, other {fence.EnableBlock.activeSelf}; faces {fence.transform.forward}; fence, collider gone {fence == null}, {fence.GetComponent<Collider2D>() == null}");
+        WriteLine($"J19 fence piece on: own block {onParent}, other {fence.EnableBlock.activeSelf}; faces {fence.transform.up}; fence, collider gone {fence == null}, {fence.GetComponent<Collider2D>() == null}");
 
         var inRange = clock;
         var arrows = Volley(tower, p1);

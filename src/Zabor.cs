@@ -18,7 +18,7 @@ public class Zabor : MonoBehaviour {
         // Only reacts to a block item that is not its own parent.
         if (other2D.gameObject.tag == "BlockItems" && other2D.gameObject.GetInstanceID()!=MyParentBlock.GetInstanceID())
         {
-            transform.rotation = Quaternion.LookRotation(other2D.gameObject.transform.position - transform.position);
+            transform.rotation = Quaternion.LookRotation(Vector3.forward, other2D.gameObject.transform.position - transform.position);
             EnableBlock.SetActive(true);
             // Removing the collider and this script makes the turn-and-enable happen only once.
             Destroy(GetComponent<CircleCollider2D>());

@@ -194,6 +194,13 @@ namespace UnityEngine
         public static Quaternion LookRotation(Vector3 forward) => forward.magnitude == 0 ? identity
             : Euler(-MathF.Asin(forward.y / forward.magnitude) * Deg, MathF.Atan2(forward.x, forward.z) * Deg, 0);
 
+        /// <summary>Forward along the first direction, up as near the second as it can be.</summary>
+        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+        {
+            N.Vector3 z = N.Vector3.Normalize(forward.Num), x = N.Vector3.Normalize(N.Vector3.Cross(upwards.Num, z)), y = N.Vector3.Cross(z, x);
+            return new Quaternion(N.Quaternion.CreateFromRotationMatrix(new N.Matrix4x4(x.X, x.Y, x.Z, 0, y.X, y.Y, y.Z, 0, z.X, z.Y, z.Z, 0, 0, 0, 0, 1)));
+        }
+
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => new Quaternion(N.Quaternion.Slerp(a.q, b.q, Math.Clamp(t, 0, 1)));
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(a.q * b.q);
