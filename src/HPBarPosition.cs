@@ -51,7 +51,7 @@ public class HPBarPosition : Photon.MonoBehaviour
         }
         else
         {
-            TextClan.text = (string)stream.ReceiveNext(); ;
+            TextClan.text = (string)stream.ReceiveNext();
         }
     }
 }

@@ -55,10 +55,10 @@ public class Tower : Photon.MonoBehaviour
     [PunRPC]
     void OnSpawnStrel(int ownerID)
     {
-        GameObject strela2 = Instantiate(StrelaPrefab, spawnstrel1.transform.position, spawnstrel1.transform.rotation);
-        GameObject strela3 = Instantiate(StrelaPrefab, spawnstrel2.transform.position, spawnstrel2.transform.rotation);
-        GameObject strela4 = Instantiate(StrelaPrefab, spawnstrel3.transform.position, spawnstrel3.transform.rotation);
-        GameObject strela5 = Instantiate(StrelaPrefab, spawnstrel4.transform.position, spawnstrel4.transform.rotation);
+        Instantiate(StrelaPrefab, spawnstrel1.transform.position, spawnstrel1.transform.rotation);
+        Instantiate(StrelaPrefab, spawnstrel2.transform.position, spawnstrel2.transform.rotation);
+        Instantiate(StrelaPrefab, spawnstrel3.transform.position, spawnstrel3.transform.rotation);
+        Instantiate(StrelaPrefab, spawnstrel4.transform.position, spawnstrel4.transform.rotation);
     }
     void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info)
     {
