@@ -12,6 +12,6 @@ public class RotateWorldZero : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		transform.rotation = Quaternion.Euler (0,0,0);
+		transform.rotation = Quaternion.identity;
 	}
 }
