@@ -59,10 +59,10 @@ public static class Program
         door.ClanName = "Bears";
 
         Run(1);
-        WriteLine($"J2  playerTransform: {Dontdestroy.playerTransform.gameObject.name}");
-        WriteLine($"J12 hero: {hero.Player.name}, {hero.Head.gameObject.name}, animator of {hero._Animator.gameObject.name}");
-        WriteLine($"J6  {Application.systemLanguage}: {title.text}, {flag.sprite.name}");
-        WriteLine($"J11 name tag at z 45, a frame later z {upright.transform.eulerAngles.z}");
+        WriteLine($"playerTransform: {Dontdestroy.playerTransform.gameObject.name}");
+        WriteLine($"hero: {hero.Player.name}, {hero.Head.gameObject.name}, animator of {hero._Animator.gameObject.name}");
+        WriteLine($"{Application.systemLanguage}: {title.text}, {flag.sprite.name}");
+        WriteLine($"name tag at z 45, a frame later z {upright.transform.eulerAngles.z}");
         var free = new[] { block1.gameObject, p2, p2, wood }.Select((g, i) =>
         {
             Hit(spot.gameObject, i == 1 ? "OnTriggerExit2D" : "OnTriggerStay2D", g);
@@ -70,21 +70,21 @@ public static class Program
         }).ToList();
         spot.enabled = false;
         spot.enabled = true;
-        WriteLine($"J13 spot free: {string.Join(", ", free)}, enabled {spot.GoStay}");
+        WriteLine($"spot free: {string.Join(", ", free)}, enabled {spot.GoStay}");
 
         Hit(fence.gameObject, "OnTriggerStay2D", block1.gameObject);
         var onParent = fence.EnableBlock.activeSelf;
         Hit(fence.gameObject, "OnTriggerStay2D", block2);
         Run(1);
-        WriteLine($"J19 fence piece on: own block {onParent}, other {fence.EnableBlock.activeSelf}; faces {fence.transform.up}; fence, collider gone {fence == null}, {fence.GetComponent<Collider2D>() == null}");
+        WriteLine($"fence piece on: own block {onParent}, other {fence.EnableBlock.activeSelf}; faces {fence.transform.up}; fence, collider gone {fence == null}, {fence.GetComponent<Collider2D>() == null}");
 
         var inRange = clock;
         var arrows = Volley(tower, p1);
-        WriteLine($"J18 tower head at z {tower.Bshna.transform.eulerAngles.z}; {arrows.Length} arrows after {clock - inRange:0.0} s");
-        WriteLine($"J1  panel at {clock:0.0} s: active {panel.gameObject.activeSelf}, timer {panel.tm}");
+        WriteLine($"tower head at z {tower.Bshna.transform.eulerAngles.z}; {arrows.Length} arrows after {clock - inRange:0.0} s");
+        WriteLine($"panel at {clock:0.0} s: active {panel.gameObject.activeSelf}, timer {panel.tm}");
         panel.gameObject.SetActive(true);
         Run(2);
-        WriteLine($"J14 arrows at {string.Join(" ", arrows.Select(a => a.transform.position))}");
+        WriteLine($"arrows at {string.Join(" ", arrows.Select(a => a.transform.position))}");
         var hp1 = p1.GetComponent<HP>();
         var bullet = Object.Instantiate(gun, default, Quaternion.identity);
         var hits = new[] { p1, p1, zombie.gameObject, p1 }.Select((g, i) =>
@@ -96,39 +96,39 @@ public static class Program
         Hit(Object.Instantiate(gun, default, Quaternion.identity), "OnTriggerEnter2D", block1.gameObject);
         var struck = block1.transform.position;
         Run(2);
-        WriteLine($"J14 Player 1 armour/HP 5/100, after two arrows {hits[0]}, {hits[1]}, its own bullet {hits[3]}; zombie Hp 10 -> {zombie.Hp}; wood stops a bullet {bullet == null}; block struck to {struck}, back {block1.transform.position}");
+        WriteLine($"Player 1 armour/HP 5/100, after two arrows {hits[0]}, {hits[1]}, its own bullet {hits[3]}; zombie Hp 10 -> {zombie.Hp}; wood stops a bullet {bullet == null}; block struck to {struck}, back {block1.transform.position}");
         Run(18);
-        WriteLine($"J14 arrow that hit nothing gone by 2 s: {arrows[3] == null}");
+        WriteLine($"arrow that hit nothing gone by 2 s: {arrows[3] == null}");
 
         var feed = cam.GetComponent<PhotonView>();
         feed.RPC("OnKill", PhotonTargets.All, "Player 1 killed Player 2");
         feed.RPC("OnKill", PhotonTargets.All, "Player 2 killed Player 1");
         Run(55);
         feed.RPC("OnKill", PhotonTargets.All, "Tower killed Player 2");
-        WriteLine($"J17 kill feed: {string.Join(" | ", res._TextsKill.Select(t => t.text))}");
-        WriteLine($"J7  pet shows {Shown(pet1)}; food at {clock:0.0} s: {res.food}");
-        WriteLine($"J1  panel shown again at 2.8 s; at {clock:0.0} s active {panel.gameObject.activeSelf}");
+        WriteLine($"kill feed: {string.Join(" | ", res._TextsKill.Select(t => t.text))}");
+        WriteLine($"pet shows {Shown(pet1)}; food at {clock:0.0} s: {res.food}");
+        WriteLine($"panel shown again at 2.8 s; at {clock:0.0} s active {panel.gameObject.activeSelf}");
 
         var ai = pet1.GetComponent<IIPets>();
         var wandered = $"at {pet1.transform.position}, target {ai.target}";
         pet1.SendMessage("OnCollisionEnter2D");
-        WriteLine($"J5  Pet 1 {wandered}; bumped: target {ai.target}, timer {ai.tm}; Pet 2's AI gone {pet2.GetComponent<IIPets>() == null}");
+        WriteLine($"Pet 1 {wandered}; bumped: target {ai.target}, timer {ai.tm}; Pet 2's AI gone {pet2.GetComponent<IIPets>() == null}");
 
         p1.GetComponent<CircleCollider2D>().enabled = false;
         foreach (var (owner, copy) in new[] { (bar1.gameObject, bar1Copy.gameObject), (pet1, pet1Copy), (p1, p1Copy), (tower.gameObject, towerCopy.gameObject) })
             PhotonNetwork.SendState(owner, copy);
-        WriteLine($"J4  clan on bars: Player 1 \"{bar1.TextClan.text}\", Player 2 \"{bar2.TextClan.text}\", Player 1's on client 2 \"{bar1Copy.TextClan.text}\"");
-        WriteLine($"J7  Pet 1 on client 2 shows {Shown(pet1Copy)}");
-        WriteLine($"J9  Pet 1 owner on client 2: {pet1Copy.GetComponent<PetsSinhoFasa>().OwnerID}");
+        WriteLine($"clan on bars: Player 1 \"{bar1.TextClan.text}\", Player 2 \"{bar2.TextClan.text}\", Player 1's on client 2 \"{bar1Copy.TextClan.text}\"");
+        WriteLine($"Pet 1 on client 2 shows {Shown(pet1Copy)}");
+        WriteLine($"Pet 1 owner on client 2: {pet1Copy.GetComponent<PetsSinhoFasa>().OwnerID}");
         var hpCopy = p1Copy.GetComponent<HP>();
-        WriteLine($"J15 Player 1 on client 2: {hpCopy._HP}, {hpCopy.Armor}, {hpCopy.ClanName}, {hpCopy.DeviceId}");
-        WriteLine($"J16 Player 1 on client 2 (no bar): active {p1Copy.activeSelf}, collider {p1Copy.GetComponent<Collider2D>().enabled}");
-        WriteLine($"J18 tower owner on client 2: {towerCopy.IDowner}");
+        WriteLine($"Player 1 on client 2: {hpCopy._HP}, {hpCopy.Armor}, {hpCopy.ClanName}, {hpCopy.DeviceId}");
+        WriteLine($"Player 1 on client 2 (no bar): active {p1Copy.activeSelf}, collider {p1Copy.GetComponent<Collider2D>().enabled}");
+        WriteLine($"tower owner on client 2: {towerCopy.IDowner}");
 
         var info = Add<PanelInfoPlayer>("Entry");
         (info.TextName, info.Number) = (Add<Text>("Name"), Add<Text>("Number"));
         info.OnTextName("Player 2", 2);
-        WriteLine($"J8  player entry: {info.TextName.text} #{info.Number.text}");
+        WriteLine($"player entry: {info.TextName.text} #{info.Number.text}");
         var rooms = new[] { "Desert", "Forest" }.Select(name =>
         {
             var button = Add<RoomInfoButton>("Button");
@@ -137,21 +137,21 @@ public static class Program
             button.OnConnect();
             return $"{name} -> {PhotonNetwork.room ?? "none"}";
         });
-        WriteLine($"J10 room buttons: {string.Join(", ", rooms)}");
+        WriteLine($"room buttons: {string.Join(", ", rooms)}");
 
         door.OnNameClan();
         door.photonView.RPC("OnRPCNameClan", PhotonTargets.All, "Wolves", 5);
         var fromOther = door.ClanName;
         door.photonView.RPC("OnRPCNameClan", PhotonTargets.All, "Wolves", 2);
-        WriteLine($"J3  door clan sent by owner 5: {fromOther}, by owner 2: {door.ClanName}");
+        WriteLine($"door clan sent by owner 5: {fromOther}, by owner 2: {door.ClanName}");
         door.photonView.RPC("networkDestroy", PhotonTargets.All);
         p1.transform.position = new Vector3(2, 1, 0);
         Object.Destroy(p2);
         Run(2);
-        WriteLine($"J3  door gone {door == null}");
-        WriteLine($"J4  Player 1's bar at {bar1.transform.position}; Player 2's gone with it {bar2 == null}");
+        WriteLine($"door gone {door == null}");
+        WriteLine($"Player 1's bar at {bar1.transform.position}; Player 2's gone with it {bar2 == null}");
         Engine.LoadScene();
-        WriteLine($"J2  after a scene load: Player 1 there {p1 != null}, camera there {cam != null}");
+        WriteLine($"after a scene load: Player 1 there {p1 != null}, camera there {cam != null}");
     }
 
     public static GameObject Obj(string name, string tag = "Untagged") => new GameObject(name) { tag = tag };
